@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Constant leftward drift for spawned pickups.
+/// </summary>
+public class MoveLeft : MonoBehaviour
+{
+    public float movementSpeed = 1.5f;
+
+    private void Update()
+    {
+        transform.position += (new Vector3(-1, 0, 0)) * Time.deltaTime * movementSpeed;
+    }
+}
