@@ -167,7 +167,7 @@ public static class Program
         var move = viking.GetComponent<Move>();
         var spawner = GameObject.Find("Sky").GetComponent<SpawnFakers>();
         var things = new[] { "Damage", "Heart", "Helmet", "Fish" }.SelectMany(GameObject.FindGameObjectsWithTag)
-            .Select(o => $" {o.name} {o.transform.position.x:0.##}{(Fallen(o) ? " fallen" : "")}");
+            .Select(o => $" {o.name} {o.transform.position.x:0.##}{Marks(o)}");
         return $"frame {frame} | score {Text("Score")} end {Text("EndScore")} high {Text("Highscore")}"
             + $" | health {damage.health} inv {damage.invincibility} dead {move.dead} x {viking.transform.position.x:0.##}"
             + $" y {viking.transform.position.y:0.##} scale {viking.transform.localScale.x} jump {move.jumpForce}"
@@ -183,6 +183,14 @@ public static class Program
 
     static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
-    static bool Fallen(GameObject enemy) =>
-        enemy.GetComponent<FakerMoveLeft>()?.fallen == true || enemy.GetComponent<FakerMoveRight>()?.fallen == true;
+    /// <summary>
+    /// Marks an enemy that stands on the ground or has fallen.
+    /// </summary>
+    static string Marks(GameObject enemy)
+    {
+        var left = enemy.GetComponent<FakerMoveLeft>();
+        var right = enemy.GetComponent<FakerMoveRight>();
+        return (left?.grounded == true || right?.grounded == true ? " grounded" : "")
+            + (left?.fallen == true || right?.fallen == true ? " fallen" : "");
+    }
 }

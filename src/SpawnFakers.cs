@@ -63,13 +63,13 @@ public class SpawnFakers : MonoBehaviour
                     // them at y = -0.75.
                     power = Instantiate(heart, new Vector3(-7.3f, -0.75f, 0), Quaternion.identity);
                     power.AddComponent<MoveRight>();
-                    power.AddComponent<FakerExpireLeft>();
+                    power.AddComponent<FakerExpireRight>();
                 }
                 else
                 {
                     power = Instantiate(heart, new Vector3(4.5f, -0.75f, 0), Quaternion.identity);
                     power.AddComponent<MoveLeft>();
-                    power.AddComponent<FakerExpireRight>();
+                    power.AddComponent<FakerExpireLeft>();
                 }
             }
             else
@@ -80,13 +80,13 @@ public class SpawnFakers : MonoBehaviour
                     {
                         power = Instantiate(helmet, new Vector3(-7.3f, -0.75f, 0), Quaternion.identity);
                         power.AddComponent<MoveRight>();
-                        power.AddComponent<FakerExpireLeft>();
+                        power.AddComponent<FakerExpireRight>();
                     }
                     else
                     {
                         power = Instantiate(helmet, new Vector3(4.5f, -0.75f, 0), Quaternion.identity);
                         power.AddComponent<MoveLeft>();
-                        power.AddComponent<FakerExpireRight>();
+                        power.AddComponent<FakerExpireLeft>();
                     }
                 }
                 else
@@ -101,7 +101,7 @@ public class SpawnFakers : MonoBehaviour
                     {
                         power = Instantiate(fish, new Vector3(4.5f, -0.75f, 0), Quaternion.identity);
                         power.AddComponent<MoveLeft>();
-                        power.AddComponent<FakerExpireRight>();
+                        power.AddComponent<FakerExpireLeft>();
                     }
                 }
             }

@@ -23,6 +23,17 @@ public class JobTests
         }
     }
 
+    static void StartGame() => Frames(2, "space");
+
+    static Score Score() => Find("Score").GetComponent<Score>();
+
+    static SpawnFakers Spawner() => Find("Sky").GetComponent<SpawnFakers>();
+
+    static float X(GameObject obj) => obj.transform.position.x;
+
+    static bool Grounded(GameObject enemy) =>
+        enemy.GetComponent<FakerMoveLeft>()?.grounded ?? enemy.GetComponent<FakerMoveRight>().grounded;
+
     [Fact]
     public void TitleAndStart()
     {
@@ -35,5 +46,128 @@ public class JobTests
         Assert.Null(Find("Start"));
         Frames(5);
         Assert.Equal("5", Text("Score"));
+    }
+
+    [Fact]
+    public void PlayerControl()
+    {
+        var viking = Find("Viking");
+        Frames(3, "right");
+        Assert.Equal(0.25f, X(viking), 3);
+        Frames(1, "space");
+        Assert.Equal(0, viking.GetComponent<Rigidbody2D>().velocity.y);
+        Engine.Touch(Find("VikingFeet"), Find("Ground"));
+        Frames(1, "w");
+        Assert.Equal(500, viking.GetComponent<Rigidbody2D>().velocity.y);
+        Engine.Part(Find("VikingFeet"), Find("Ground"));
+        Frames(1, "up");
+        Assert.Equal(500, viking.GetComponent<Rigidbody2D>().velocity.y);
+        viking.GetComponent<Move>().dead = true;
+        Frames(1, "left");
+        Assert.Equal(0.25f, X(viking), 3);
+    }
+
+    [Fact]
+    public void GroundContactOfAnEnemy()
+    {
+        StartGame();
+        var enemy = GameObject.FindWithTag("Damage");
+        Engine.Touch(Find("FakerFeet"), Find("Ground"));
+        Assert.True(Grounded(enemy));
+        Assert.False(Find("Viking").GetComponent<Move>().grounded);
+        Engine.Part(Find("FakerFeet"), Find("Ground"));
+        Assert.False(Grounded(enemy));
+    }
+
+    [Fact]
+    public void ScreenWrap()
+    {
+        Frames(88, "left");
+        Assert.Equal(4.47f, X(Find("Viking")), 2);
+        Frames(1, "right");
+        Assert.Equal(-7.25f, X(Find("Viking")), 2);
+    }
+
+    [Fact]
+    public void ScoreStopsOnDeathAndKeepsTheHighest()
+    {
+        StartGame();
+        Frames(5);
+        Assert.Equal("5", Text("EndScore"));
+        Find("Viking").GetComponent<Damage>().health = 0;
+        Frames(3);
+        Assert.Equal("5", Text("Score"));
+        Assert.Equal("5", Text("Highscore"));
+        Frames(1, "r");
+        Frames(3);
+        Find("Viking").GetComponent<Damage>().health = 0;
+        Frames(3);
+        Assert.Equal("3", Text("Score"));
+        Assert.Equal("5", Text("Highscore"));
+    }
+
+    [Fact]
+    public void EnemyWaves()
+    {
+        StartGame();
+        Frames(345);
+        var enemies = GameObject.FindGameObjectsWithTag("Damage");
+        Assert.Equal(2, enemies.Length);
+        var enemy = enemies[1];
+        Assert.Equal(enemy.name == "FakerLeft(Clone)" ? -7.3f : 4.5f, X(enemy));
+        Assert.NotNull(enemy.name == "FakerLeft(Clone)" ? enemy.GetComponent<FakerMoveRight>() : enemy.GetComponent<FakerMoveLeft>());
+        Assert.Equal(340, Spawner().rate);
+        Assert.Equal(1.2f, Spawner().FakerRight.GetComponent<FakerMoveLeft>().movementSpeed, 3);
+    }
+
+    [Fact]
+    public void WavesStopSpeedingUpAtSevenAndRateAtFive()
+    {
+        StartGame();
+        Spawner().rate = 10;
+        Spawner().FakerLeft.GetComponent<FakerMoveRight>().movementSpeed = 6.95f;
+        Score().score = 8;
+        Frames(7);
+        Assert.Equal(5, Spawner().rate);
+        Assert.Equal(7.05f, Spawner().FakerLeft.GetComponent<FakerMoveRight>().movementSpeed, 3);
+    }
+
+    [Fact]
+    public void EnemiesRunFallAndLeave()
+    {
+        StartGame();
+        var enemy = GameObject.FindWithTag("Damage");
+        var start = X(enemy);
+        Frames(300);
+        Assert.Equal(5, System.Math.Abs(X(enemy) - start), 3);
+        Assert.Equal(0, enemy.GetComponent<Rigidbody2D>().velocity.y);
+        Frames(420);
+        Assert.DoesNotContain(enemy, GameObject.FindGameObjectsWithTag("Damage"));
+        var next = GameObject.FindWithTag("Damage");
+        Engine.Touch(Find("FakerHead"), Find("Ground"));
+        var fallenAt = X(next);
+        Frames(5);
+        Assert.Equal(fallenAt, X(next));
+    }
+
+    [Fact]
+    public void PickupSpawnsDriftsAndLeaves()
+    {
+        StartGame();
+        Score().score = 998;
+        Frames(2);
+        Assert.Null(GameObject.FindWithTag("Heart"));
+        var pickup = GameObject.FindWithTag("Helmet") ?? GameObject.FindWithTag("Fish");
+        var start = X(pickup);
+        Assert.Contains(start, new[] { -7.3f, 4.5f });
+        Assert.Equal(-0.75f, pickup.transform.position.y);
+        Frames(60);
+        Assert.Equal(1.5f, System.Math.Abs(X(pickup) - start), 3);
+        Frames(420);
+        Assert.DoesNotContain(pickup, GameObject.FindGameObjectsWithTag(pickup.tag));
+        Find("Viking").GetComponent<Damage>().health = 2;
+        Score().score = 1998;
+        Frames(2);
+        Assert.NotNull(GameObject.FindWithTag("Heart"));
     }
 }
