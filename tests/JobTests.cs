@@ -29,6 +29,12 @@ public class JobTests
 
     static SpawnFakers Spawner() => Find("Sky").GetComponent<SpawnFakers>();
 
+    static Damage Damage() => Find("Viking").GetComponent<Damage>();
+
+    static int Plays(string sound) => Find(sound).GetComponent<AudioSource>().plays;
+
+    static GameObject Copy(GameObject prefab) => Object.Instantiate(prefab, new Vector3(0, -2, 0), Quaternion.identity);
+
     static float X(GameObject obj) => obj.transform.position.x;
 
     static bool Grounded(GameObject enemy) =>
@@ -169,5 +175,135 @@ public class JobTests
         Score().score = 1998;
         Frames(2);
         Assert.NotNull(GameObject.FindWithTag("Heart"));
+    }
+
+    [Fact]
+    public void PickupEffects()
+    {
+        var viking = Find("Viking");
+        Engine.Touch(viking, Copy(Spawner().fish));
+        Assert.Equal(2, viking.transform.localScale.x);
+        Assert.Equal(700, viking.GetComponent<Move>().jumpForce);
+        Frames(699);
+        Assert.Equal(2, viking.transform.localScale.x);
+        Frames(1);
+        Assert.Equal(1, viking.transform.localScale.x);
+        Assert.Equal(500, viking.GetComponent<Move>().jumpForce);
+        Assert.Null(GameObject.FindWithTag("Fish"));
+        Engine.Touch(viking, Copy(Spawner().helmet));
+        Assert.True(Find("HelmetSprite").GetComponent<SpriteRenderer>().enabled);
+        Assert.Equal(700, Damage().invincibility);
+        Frames(700);
+        Assert.False(Find("HelmetSprite").GetComponent<SpriteRenderer>().enabled);
+        Engine.Touch(viking, Copy(Spawner().heart));
+        Frames(1);
+        Assert.Equal(4, Damage().health);
+        Assert.Null(GameObject.FindWithTag("Heart"));
+        Assert.Equal(3, Plays("fish") + Plays("helmet") + Plays("heart"));
+    }
+
+    [Fact]
+    public void DamageAndInvincibility()
+    {
+        var enemy = Copy(Spawner().FakerLeft);
+        Engine.Touch(Find("Viking"), enemy);
+        Assert.Equal(2, Damage().health);
+        Assert.Equal(120, Damage().invincibility);
+        Assert.Equal(1, Plays("damage"));
+        Assert.True((bool)Find("Viking").GetComponent<Animator>().values["Damage"]);
+        Frames(119);
+        Engine.Touch(Find("Viking"), enemy);
+        Assert.Equal(2, Damage().health);
+        Frames(1);
+        Engine.Touch(Find("Viking"), enemy);
+        Assert.Equal(1, Damage().health);
+    }
+
+    [Fact]
+    public void Death()
+    {
+        StartGame();
+        Frames(345);
+        Damage().health = 0;
+        Frames(1);
+        Frames(3, "left");
+        Assert.True((bool)Find("Viking").GetComponent<Animator>().values["Dead"]);
+        Assert.Equal(0, X(Find("Viking")));
+        Assert.Equal("345", Text("Score"));
+        Assert.Equal("345", Text("Highscore"));
+        Assert.Equal(0, Find("GameOver").transform.position.y);
+        Assert.Equal(0, Find("Restart").transform.position.y);
+        Assert.Equal(1, Spawner().FakerLeft.GetComponent<FakerMoveRight>().movementSpeed);
+        Assert.Equal(350, Spawner().rate);
+    }
+
+    [Fact]
+    public void StompWithSoundCooldown()
+    {
+        var first = Copy(Spawner().FakerLeft);
+        Copy(Spawner().FakerRight);
+        Copy(Spawner().FakerLeft);
+        int DeathSounds() => Plays("dead1") + Plays("dead2") + Plays("dead3") + Plays("dead4")
+            + Plays("dead5") + Plays("dead6") + Plays("dead7") + Plays("dead8");
+        Engine.Touch(Find("VikingFeet"), Find("FakerHead"));
+        Assert.True((bool)first.GetComponent<Animator>().values["Dead"]);
+        Assert.Equal(-2.5f, first.transform.position.y);
+        Assert.Equal(60, Damage().invincibility);
+        Assert.Equal(1, DeathSounds());
+        Frames(17);
+        Assert.Contains(first, GameObject.FindGameObjectsWithTag("Damage"));
+        Frames(3);
+        Assert.DoesNotContain(first, GameObject.FindGameObjectsWithTag("Damage"));
+        Damage().invincibility = 700;
+        Engine.Touch(Find("VikingFeet"), Find("FakerHead"));
+        Assert.Equal(700, Damage().invincibility);
+        Assert.Equal(1, DeathSounds());
+        Frames(30);
+        Engine.Touch(Find("VikingFeet"), Find("FakerHead"));
+        Assert.Equal(2, DeathSounds());
+    }
+
+    [Fact]
+    public void HealthDisplay()
+    {
+        Damage().health = 2;
+        Frames(1);
+        Assert.Equal(2f, Find("Health").GetComponent<Animator>().values["Health"]);
+    }
+
+    [Fact]
+    public void RestartAndQuit()
+    {
+        StartGame();
+        Frames(345);
+        Frames(1, "r");
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Damage"));
+        Assert.Equal(0, Score().score);
+        Assert.Equal(350, Spawner().rate);
+        Assert.Equal(1, Spawner().FakerRight.GetComponent<FakerMoveLeft>().movementSpeed);
+        Damage().health = 0;
+        Frames(1);
+        Frames(1, "r");
+        Assert.Equal(3, Damage().health);
+        Assert.False(Find("Viking").GetComponent<Move>().dead);
+        Assert.Equal(0, Find("EndScore").transform.position.y);
+        Frames(1);
+        Assert.Equal(4, Find("EndScore").transform.position.y);
+        Assert.False((bool)Find("Viking").GetComponent<Animator>().values["Dead"]);
+        Assert.False(Engine.quit);
+        Frames(1, "escape");
+        Assert.True(Engine.quit);
+    }
+
+    [Fact]
+    public void TheVKey()
+    {
+        Frames(1, "v");
+        Assert.Equal(0, Find("Fur").transform.position.y);
+        Assert.Equal(3, Find("Wasteland").transform.position.y);
+        Frames(1, "v");
+        Frames(1, "v");
+        Assert.Equal(0, Find("Fur").transform.position.y);
+        Assert.Equal(0, Find("Wasteland").transform.position.y);
     }
 }

@@ -12,7 +12,7 @@ namespace UnityEngine
 
         public static void Destroy(GameObject obj, float seconds = 0)
         {
-            obj.leaveAt = Engine.time + seconds;
+            obj.leaveAt = System.Math.Min(obj.leaveAt, Engine.time + seconds);
         }
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
