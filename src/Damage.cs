@@ -60,6 +60,7 @@ public class Damage : MonoBehaviour
             GameObject.FindWithTag("Sky").GetComponent<SpawnFakers>().FakerLeft.GetComponent<FakerMoveRight>().movementSpeed = 1;
             GameObject.FindWithTag("Sky").GetComponent<SpawnFakers>().FakerRight.GetComponent<FakerMoveLeft>().movementSpeed = 1;
             GameObject.FindWithTag("Sky").GetComponent<SpawnFakers>().rate = 350;
+            GameObject.FindWithTag("Sky").GetComponent<SpawnFakers>().ok = false;
             done = true;
         }
 
@@ -76,6 +77,7 @@ public class Damage : MonoBehaviour
             GameObject.FindWithTag("Restart").transform.position += new Vector3(0, 4, 0);
             GameObject.FindWithTag("EndScore").transform.position += new Vector3(0, 4, 0);
             GameObject.FindWithTag("Highscore").transform.position += new Vector3(0, 4, 0);
+            GameObject.FindWithTag("Sky").GetComponent<SpawnFakers>().ok = true;
             done = false;
         }
     }

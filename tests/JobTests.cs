@@ -235,6 +235,16 @@ public class JobTests
         Assert.Equal(0, Find("Restart").transform.position.y);
         Assert.Equal(1, Spawner().FakerLeft.GetComponent<FakerMoveRight>().movementSpeed);
         Assert.Equal(350, Spawner().rate);
+        Frames(1, "r");
+        Score().score = 999;
+        Frames(1);
+        Damage().health = 0;
+        Frames(60);
+        Assert.Null(GameObject.FindWithTag("Heart"));
+        Frames(1, "r");
+        Frames(1000);
+        Assert.Equal(1000, Spawner().score);
+        Assert.NotNull(GameObject.FindWithTag("Heart") ?? GameObject.FindWithTag("Helmet") ?? GameObject.FindWithTag("Fish"));
     }
 
     [Fact]
