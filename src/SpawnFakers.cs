@@ -21,7 +21,7 @@ public class SpawnFakers : MonoBehaviour
     private void Update()
     {
         // Fires on every frame where score is a multiple of rate; with the score at zero it fires
-        // every frame until play starts.
+        // once, on the frame play starts.
         if (score % rate == 0 && ok == true)
         {
             if (rng.Next(0, 2) == 0)
