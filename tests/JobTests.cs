@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of design.md, each run through the scene that the example builds.
+/// What the game does, each part run through the scene that the example builds.
 /// </summary>
 public class JobTests
 {
