@@ -6,12 +6,12 @@ using UnityEngine;
 /// </summary>
 public class GroundCheck : MonoBehaviour
 {
-    GameObject player;
+    GameObject parent;
 
     void Start()
     {
         // Needs a parent; the grounded flag lives on the parent, not on this object.
-        player = gameObject.transform.parent.gameObject;
+        parent = gameObject.transform.parent.gameObject;
     }
 
     private void OnCollisionEnter2D(Collision2D collision)
@@ -21,17 +21,17 @@ public class GroundCheck : MonoBehaviour
         {
             // Checked in order Move, then the two enemy scripts; only the first one found is
             // updated.
-            if (player.GetComponent<Move>() != null)
+            if (parent.GetComponent<Move>() != null)
             {
-                player.GetComponent<Move>().grounded = true;
+                parent.GetComponent<Move>().grounded = true;
             }           
-            else if (player.GetComponent<FakerMoveLeft>() != null)
+            else if (parent.GetComponent<FakerMoveLeft>() != null)
             {
-                player.GetComponent<FakerMoveLeft>().grounded = true;
+                parent.GetComponent<FakerMoveLeft>().grounded = true;
             }
-            else if (player.GetComponent<FakerMoveRight>() != null)
+            else if (parent.GetComponent<FakerMoveRight>() != null)
             {
-                player.GetComponent<FakerMoveRight>().grounded = true;
+                parent.GetComponent<FakerMoveRight>().grounded = true;
             }
         }
     }
@@ -44,17 +44,17 @@ public class GroundCheck : MonoBehaviour
     {
         if (collision.collider.tag == "Ground")
         {
-            if (player.GetComponent<Move>() != null)
+            if (parent.GetComponent<Move>() != null)
             {
-                player.GetComponent<Move>().grounded = false;
+                parent.GetComponent<Move>().grounded = false;
             }
-            else if (player.GetComponent<FakerMoveLeft>() != null)
+            else if (parent.GetComponent<FakerMoveLeft>() != null)
             {
-                player.GetComponent<FakerMoveLeft>().grounded = false;
+                parent.GetComponent<FakerMoveLeft>().grounded = false;
             }
-            else if (player.GetComponent<FakerMoveRight>() != null)
+            else if (parent.GetComponent<FakerMoveRight>() != null)
             {
-                player.GetComponent<FakerMoveRight>().grounded = false;
+                parent.GetComponent<FakerMoveRight>().grounded = false;
             }
         }
     }
